@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class bgTrigS : MonoBehaviour
+{
+	public GameObject controller;
+	public bool playing;
+	public bool touch;
+	
+	void Start ()
+	{
+		controller = GameObject.Find ("controller");
+		playing = false;
+		// The controller's playing flag is polled twice a second, so touch can lag the start of
+		// play by up to 0.5 s.
+		InvokeRepeating ("almost", 0, 0.5f);
+	}
+
+
+	void almost ()
+	{
+		playing = controller.GetComponent<controllerS> ().playing;
+	}
+	
+	void OnTriggerEnter (Collider aa)
+	{
+		bool trigger = true;
+		// Contact with tankSwitcher counts only while playing.
+		if (aa.gameObject.name == "tankSwitcher" && playing == trigger) {
+			touch = true;
+		}
+		
+	}
+	
+	void OnTriggerExit (Collider bb)
+	{
+		bool trigger = true;
+		if (bb.gameObject.name == "tankSwitcher" && playing == trigger) {
+			touch = false;
+		}
+	}
+	
+}
