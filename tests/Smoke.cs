@@ -1,0 +1,3 @@
+using Xunit;
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+public class Smoke { [Fact] public void Boots() { Program.Boot(false); UnityEngine.Engine.Run(1); } }
