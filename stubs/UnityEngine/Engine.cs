@@ -27,11 +27,10 @@ namespace UnityEngine
         internal static readonly List<Timer> timers = new List<Timer>();
         internal static double time;
         internal static string pendingLevel;
-        static int frame;
         static List<string> drawing = new List<string>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; public int frame; }
+        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; }
         internal class Timer { public MonoBehaviour owner; public string method; public double at; public float rate; }
 
         internal static IEnumerable<GameObject> Live => objects.Where(o => o.activeInHierarchy);
@@ -48,7 +47,6 @@ namespace UnityEngine
             Lines.Clear();
             Drawing = new List<string>();
             time = 0;
-            frame = 0;
             pendingLevel = null;
             Time.timeScale = 1;
             AudioListener.volume = 1;
@@ -72,7 +70,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            frame++;
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
             foreach (MonoBehaviour script in Scripts().Where(s => !s.loaded))
@@ -107,7 +104,7 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToList())
             {
                 if (!routine.owner.gameObject.activeInHierarchy) routines.Remove(routine);
-                else if (routine.frame < frame && time + 1e-6 >= routine.at) Resume(routine);
+                else if (time + 1e-6 >= routine.at) Resume(routine);
             }
             Broadcast("LateUpdate");
             drawing = new List<string>();
@@ -146,7 +143,6 @@ namespace UnityEngine
                 return;
             }
             routine.at = time + (routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0);
-            routine.frame = frame;
             if (!routines.Contains(routine)) routines.Add(routine);
         }
 

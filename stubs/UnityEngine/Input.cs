@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum KeyCode { Space, Escape }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public struct Touch
     {

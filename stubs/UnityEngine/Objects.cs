@@ -19,11 +19,7 @@ namespace UnityEngine
             GameObject source = (GameObject)original;
             GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag, layer = source.layer };
             foreach (Component part in source.components.Where(c => !(c is Transform)))
-            {
-                Component clone = part.Copy();
-                if (clone is MonoBehaviour behaviour) behaviour.loaded = behaviour.started = false;
-                copy.Attach(clone);
-            }
+                copy.Attach(part.Copy());
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             return copy;

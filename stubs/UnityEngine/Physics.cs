@@ -31,7 +31,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
         public Rigidbody rigidbody => collider?.rigidbody;
     }
@@ -78,7 +77,7 @@ namespace UnityEngine
                     leave = Math.Min(leave, Math.Max(a, b));
                 }
                 if (inside || leave < enter || enter > maxDistance || (hitInfo.collider != null && enter >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = box, distance = enter, point = origin + way * enter };
+                hitInfo = new RaycastHit { collider = box, distance = enter };
             }
             return hitInfo.collider != null;
         }
