@@ -91,11 +91,12 @@ namespace UnityEngine
         {
             get
             {
-                double m12 = 2 * (y * z - w * x), ax = Math.Asin(Math.Clamp(-m12, -1, 1)), ay, az = 0;
+                double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m12 = 2 * (y * z - w * x);
+                double ax = Math.Atan2(-m12, Math.Sqrt(m10 * m10 + m11 * m11)), ay, az = 0;
                 if (Math.Abs(m12) < 0.99999)
                 {
                     ay = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    az = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                    az = Math.Atan2(m10, m11);
                 }
                 else
                 {
