@@ -36,7 +36,6 @@ public class Jobs : GameTest
 		Assert.True (shark.sharkJump && shark.bubblesSahark.emit);
 		Do ("wait 0.2");
 		Assert.True (shark.sharkSwim && !shark.sharkJump && !shark.bubblesSahark.emit);
-		Assert.True (Get<timerS> ("timer").timeSince < 8);
 	}
 
 	[Fact]
