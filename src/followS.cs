@@ -16,7 +16,7 @@ using UnityEngine;
 				Vector3 objPosition = Camera.main.ScreenToWorldPoint (new Vector3 (mousePosition.x, mousePosition.y, depth));
 				transform.position = objPosition;
 		
-			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition*10); 
+			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition); 
 			Vector3 point = ray.GetPoint (hitdist); 
 			Quaternion rotation = Quaternion.LookRotation (point - transform.position);  
 			// Turns toward a point 28 units along the ray; at 20 * 0.02 s each step closes 40% of

@@ -22,7 +22,7 @@ public class frame : MonoBehaviour
 		// Averages with the previous value, so older frames count half as much each frame.
 		deltaTime += Time.deltaTime; 
 		deltaTime /= 2.0f; 
-		currentFps = 1.0f / deltaTime;  
+		fps = 1.0f / deltaTime;  
 		
 
 

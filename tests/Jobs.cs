@@ -200,6 +200,8 @@ public class Jobs : GameTest
 		Vector3 under = Camera.main.ScreenToWorldPoint (new Vector3 (100, 500, 7));
 		Engine.Frame ();
 		Near (under, At ("follow"));
+		Do ("wait 0.5");
+		Near (Camera.main.ScreenPointToRay (new Vector3 (100, 500, 0)).direction, Find ("follow").transform.forward);
 	}
 
 	[Fact]
@@ -239,6 +241,11 @@ public class Jobs : GameTest
 	{
 		Start ("wait 2");
 		Assert.InRange (float.Parse (Get<GUIText> ("fps").text, CultureInfo.InvariantCulture), 45, 55);
+		string shown = Get<GUIText> ("fps").text;
+		for (int frame = 0; frame < 30; frame++) {
+			Engine.Frame ();
+			Assert.Equal (shown, Get<GUIText> ("fps").text);
+		}
 	}
 
 	[Fact]
