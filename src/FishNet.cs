@@ -31,7 +31,7 @@ public class FishNet : MonoBehaviour
                 
         // The platform flag is read only once here, so later changes on controllerS are not picked
         // up.
-        this.android = ((controllerS)(this.controller.GetComponent(typeof(controllerS)))).android;
+        this.android = this.controller.GetComponent<controllerS>().android;
                 
         this.followTarget = GameObject.Find("follow");
                 
@@ -43,11 +43,11 @@ public class FishNet : MonoBehaviour
         // error. The adverts run at 4, 15 and 25 seconds after Start.
         this.admob = GameObject.Find("admob");
                 
-        ((MonoBehaviour)this).Invoke("admobBanner", 4f);
+        this.Invoke("admobBanner", 4f);
                 
-        ((MonoBehaviour)this).Invoke("admobIntersti", 15);
+        this.Invoke("admobIntersti", 15);
                 
-        ((MonoBehaviour)this).Invoke("admobIntersti2", 25);
+        this.Invoke("admobIntersti2", 25);
     }
 
     public virtual void admobBanner()

@@ -43,11 +43,11 @@ public class sharkNoseS : MonoBehaviour
             // Clearing the flag blocks further eating for 0.25 + 1 = 1.25 seconds after a gulp.
             this.eatingInterval = false;
             AudioSource.PlayClipAtPoint(this.sndGulp, this.transform.position);
-            ((sharkS)(this.shark.GetComponent(typeof(sharkS)))).food = true;
+            this.shark.GetComponent<sharkS>().food = true;
             this.shark.animation.Play("food");
             yield return new WaitForSeconds(0.25f);
 
-            ((sharkS)(this.shark.GetComponent(typeof(sharkS)))).food = false;
+            this.shark.GetComponent<sharkS>().food = false;
             this.shark.animation.Play("swim");
             yield return new WaitForSeconds(1);
 

@@ -268,8 +268,7 @@ public class sharkS : MonoBehaviour
     /// </summary>
     public virtual IEnumerator sharkJumpFun()
     {
-        yield return (WaitForSeconds)
-            (new WaitForSeconds(1));
+        yield return new WaitForSeconds(1);
 
         AudioSource.PlayClipAtPoint(this.sndSharkJump, this.myT.position);
         this.sharkJump = true;
@@ -294,8 +293,7 @@ public class sharkS : MonoBehaviour
     public virtual IEnumerator eat()
     {
         this.animation.Play("food");
-        yield return (WaitForSeconds)
-            (new WaitForSeconds(0.1f));
+        yield return new WaitForSeconds(0.1f);
 
         this.food = false;
     }

@@ -27,7 +27,7 @@ public class timerS : MonoBehaviour
     public virtual void Update()
     {
         bool a = true;
-        this.playing = ((controllerS)(this.controller.GetComponent(typeof(controllerS)))).playing;
+        this.playing = this.controller.GetComponent<controllerS>().playing;
         // Time only runs down while controllerS reports playing. Nothing stops it below zero.
         if (this.playing == a)
         {
@@ -36,8 +36,7 @@ public class timerS : MonoBehaviour
         // Mathf.Round sends .5 to the even number, so 9.5 shows 10 and 8.5 shows 8.
         this.timeSinceInt = (int)
             Mathf.Round(this.timeSince);
-        this.txt2no = (string)
-            this.timeSinceInt.ToString();
+        this.txt2no = this.timeSinceInt.ToString();
         guiText.text = this.txt2no;
     }
 

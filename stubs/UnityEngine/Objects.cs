@@ -64,7 +64,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         /// <summary>Calls the method on every script of the object; with no receiver, one error line.</summary>
         public void SendMessage(string methodName)
