@@ -72,10 +72,9 @@ public class FishNet : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool a = true;
         this.transform.LookAt(this.followTarget.transform.position);
         this.dist = Vector3.Distance(this.followTarget.transform.position, this.transform.position);
-        if (this.android == a)
+        if (this.android)
         {
             Touch[] touches = Input.touches;
             for (int i = 0; i < touches.Length; i++)
@@ -98,7 +97,6 @@ public class FishNet : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool a = true;
         // While nearBetweener is set, the ray keeps its last forward direction instead of
         // following the net's rotation.
         if (!this.nearBetweener)
@@ -127,7 +125,7 @@ public class FishNet : MonoBehaviour
         }
         // Moves 8 units per second, and only when more than 1 unit from the target, not blocked
         // and touched. Inside FixedUpdate, Time.deltaTime gives the fixed step.
-        if ((this.dist > 1) && (!this.touch && (this.touchedAndr == a)))
+        if ((this.dist > 1) && (!this.touch && this.touchedAndr))
         {
             this.transform.Translate(0, 0, 8 * Time.deltaTime);
         }

@@ -10,21 +10,17 @@ public class TouchDragger : MonoBehaviour
         {
             Touch myTouch = Input.GetTouch(0);
             // A z of 2 makes ScreenToWorldPoint return the point 2 units in front of the camera.
-            Vector3 wantedPos = new Vector3(Input.GetTouch(0).position.x, myTouch.position.y, 2);
+            Vector3 wantedPos = new Vector3(myTouch.position.x, myTouch.position.y, 2);
             RaycastHit hit = new RaycastHit();
             Ray ray = Camera.main.ScreenPointToRay(wantedPos);
-            Vector3 pos;
-            Touch touch;
-
-            touch = Input.GetTouch(0);
             if (Physics.Raycast(ray, out hit, float.PositiveInfinity))
             {
                 // The Began frame moves nothing. Only Stationary or Moved touches drag, and only a
                 // hit with a rigidbody is moved.
-                if (touch.phase == TouchPhase.Stationary
-                    || touch.phase == TouchPhase.Moved)
+                if (myTouch.phase == TouchPhase.Stationary
+                    || myTouch.phase == TouchPhase.Moved)
                 {
-                    pos = Camera.main.ScreenToWorldPoint(wantedPos);
+                    Vector3 pos = Camera.main.ScreenToWorldPoint(wantedPos);
                     if (hit.rigidbody != null)
                     {
                         hit.rigidbody.transform.position = pos;

@@ -23,9 +23,8 @@ public class bgTrigS : MonoBehaviour
 	
 	void OnTriggerEnter (Collider aa)
 	{
-		bool trigger = true;
 		// Contact with tankSwitcher counts only while playing.
-		if (aa.gameObject.name == "tankSwitcher" && playing == trigger) {
+		if (aa.gameObject.name == "tankSwitcher" && playing) {
 			touch = true;
 		}
 		
@@ -33,8 +32,7 @@ public class bgTrigS : MonoBehaviour
 	
 	void OnTriggerExit (Collider bb)
 	{
-		bool trigger = true;
-		if (bb.gameObject.name == "tankSwitcher" && playing == trigger) {
+		if (bb.gameObject.name == "tankSwitcher" && playing) {
 			touch = false;
 		}
 	}

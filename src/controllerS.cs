@@ -104,7 +104,6 @@ public class controllerS : MonoBehaviour
 	
 	void Update ()
 	{
-		bool trigger = true;
 		// The count is zeroed in the same frame, so only one win coroutine starts per six rescues.
 		if (savedFishes >= 6) {
 			StartCoroutine (waitToWin ());
@@ -120,12 +119,12 @@ public class controllerS : MonoBehaviour
 		
 		// trigA lets the fade start only once per result.
 		if (winOrlose == 1 || winOrlose == 2) {
-			if (trigA == trigger) {
+			if (trigA) {
 				trigA = false;
 				alphaTrig = true;
 			}
 		}
-		if (alphaTrig == trigger) {
+		if (alphaTrig) {
 			// alpha rises by 1 per second, and the fade stops once it passes 1.
 			alpha += Time.deltaTime;
 		}
@@ -137,8 +136,7 @@ public class controllerS : MonoBehaviour
 	
 	void OnGUI ()
 	{
-		bool trigger = true;
-		if (titleBG == trigger) {
+		if (titleBG) {
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), bgTitle);
 						
 			GUI.DrawTexture (new Rect (Screen.width - 200, Screen.height - 150, 180, 130), btnBg);
@@ -163,12 +161,12 @@ public class controllerS : MonoBehaviour
 
 		// Escape pauses only after the title screen is gone; timeScale 0 also freezes physics and
 		// WaitForSeconds.
-		if (Input.GetKey (KeyCode.Escape) && titleBG != trigger) {
+		if (Input.GetKey (KeyCode.Escape) && !titleBG) {
 			pause = true;
 			Time.timeScale = 0f;
 			audio.volume = 0.25f;
 		}
-		if (pause == trigger && titleBG != trigger) {
+		if (pause && !titleBG) {
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), bgTitle);
 			GUI.DrawTexture (new Rect (Screen.width - 200, Screen.height - 200, 180, 195), btnBg);
 			

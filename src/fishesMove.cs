@@ -121,8 +121,6 @@ public class fishesMove : MonoBehaviour
 
     IEnumerator OnTriggerEnter (Collider other)
     {
-        bool trigger = true;
-
         if (other.gameObject.name == "betweenerFish" ||
 		    other.gameObject.name == "wallL" ||
 		    other.gameObject.name == "wallR" ||
@@ -147,7 +145,7 @@ public class fishesMove : MonoBehaviour
             eatingInterval = sharkNose.GetComponent<sharkNoseS> ().eatingInterval;
             // A fish is eaten only while the shark's eatingInterval is on; then it counts as dead
             // and is destroyed.
-            if (eatingInterval == trigger) {
+            if (eatingInterval) {
                 controller.GetComponent<controllerS> ().deadFish = controller.GetComponent<controllerS> ().deadFish + 1;
                 Destroy (gameObject);
             }
@@ -172,7 +170,7 @@ public class fishesMove : MonoBehaviour
             }
         }
         // A fast fish reverses and bursts at 8 for one second, then drops back to 6.
-        if (other.gameObject.name == "strive" && fast == trigger) {
+        if (other.gameObject.name == "strive" && fast) {
             mySpeed = 8;
             if (myT.localEulerAngles.y < 180) {
                 myT.localEulerAngles = new Vector3 (myT.localEulerAngles.x, 180, myT.localEulerAngles.z);
@@ -189,15 +187,13 @@ public class fishesMove : MonoBehaviour
     
     void OnTriggerStay (Collider aa)
     {
-        bool trigger = true;
-
         if (aa.gameObject.name == "strive") {
             inDmesh = true;
         }
 
         // The fish is held out of the tank only on fishSurrender while also inside strive;
         // kinematic keeps physics from moving it.
-        if (aa.gameObject.name == "fishSurrender" && inDmesh == trigger) {
+        if (aa.gameObject.name == "fishSurrender" && inDmesh) {
             outOfTank = true;
             rigidbody.isKinematic = true;
         }

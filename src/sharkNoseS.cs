@@ -23,7 +23,6 @@ public class sharkNoseS : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
-        bool a = true;
         // Both checks can run in one call, and the strive branch delays the food check by 1.25
         // seconds.
         if (((other.gameObject.name) ==
@@ -38,7 +37,7 @@ public class sharkNoseS : MonoBehaviour
         if (((other.gameObject.tag) ==
                 "allFishes")
             &&
-            (this.eatingInterval == a))
+            (this.eatingInterval))
         {
             // Clearing the flag blocks further eating for 0.25 + 1 = 1.25 seconds after a gulp.
             this.eatingInterval = false;

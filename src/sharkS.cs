@@ -78,7 +78,6 @@ public class sharkS : MonoBehaviour
 
     public virtual void Update()
     {
-        bool a = true;
         // The int cast truncates each frame's step. At 60 fps, 150 × 0.0167 ≈ 2.5 adds only 2,
         // about 120 per second.
         this.incre = (int)(this.incre + 150 * Time.deltaTime);
@@ -91,7 +90,7 @@ public class sharkS : MonoBehaviour
         // slow starts at 25 and drops 13 per second, so the jump glides forward for about 25 / 13
         // ≈ 1.9 seconds while pitching 15 degrees per second. Then it hands over to swimming and
         // stops the bubbles.
-        if (this.sharkJump == a)
+        if (this.sharkJump)
         {
             if (this.slow > 0)
             {
@@ -106,27 +105,26 @@ public class sharkS : MonoBehaviour
                 this.bubblesSahark.emit = false;
             }
         }
-        if (this.sharkSwim == a)
+        if (this.sharkSwim)
         {
             Quaternion temp = Quaternion.Euler(Vector3.up * 180);
             Quaternion rot = Quaternion.Euler(Vector3.up * 0);
             Quaternion rotU = Quaternion.Euler(Vector3.up * -90);
-            Quaternion rotDwn = Quaternion.Euler(Vector3.right * -90);
             // More than one turn flag can be set at once. The Slerps then apply in sequence within
             // the frame, so the later one pulls harder.
-            if (this.turnL == a)
+            if (this.turnL)
             {
                 this.myT.rotation = Quaternion.Slerp(this.myT.rotation, temp, 5 * Time.deltaTime);
             }
-            if (this.turnR == a)
+            if (this.turnR)
             {
                 this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rot, 5 * Time.deltaTime);
             }
-            if (this.turnU == a)
+            if (this.turnU)
             {
                 this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rotU, 5 * Time.deltaTime);
             }
-            if (this.striving == a)
+            if (this.striving)
             {
                 this.myT.Translate(0, 0, Time.deltaTime * 0);
             }
@@ -137,7 +135,7 @@ public class sharkS : MonoBehaviour
             }
             // While feeding, the shark turns toward the target faster (rate 9 instead of 5), and
             // the incre steering is skipped.
-            if (this.food == a)
+            if (this.food)
             {
                 Quaternion rott = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
                 this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rott, 9 * Time.deltaTime);
@@ -161,14 +159,13 @@ public class sharkS : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        bool a = true;
         // Local x is pinned to -3 every frame.
         Vector3 localPos = this.myT.localPosition;
         localPos.x = -3;
         this.myT.localPosition = localPos;
         // y is clamped to -12..2 only while swimming, so a jump can leave that band. z is always
         // clamped to -8..9.
-        if (this.sharkSwim == a)
+        if (this.sharkSwim)
         {
             if (this.myT.position.y > 2)
             {

@@ -6,7 +6,6 @@ public class targetMiddle : MonoBehaviour
     public int flipState;
     public virtual void Start()
     {
-        ;
     }
 
     public virtual void Update()
@@ -32,6 +31,5 @@ public class targetMiddle : MonoBehaviour
 
     public virtual void Main()
     {
-        ;
     }
 }

@@ -26,10 +26,9 @@ public class timerS : MonoBehaviour
 
     public virtual void Update()
     {
-        bool a = true;
         this.playing = this.controller.GetComponent<controllerS>().playing;
         // Time only runs down while controllerS reports playing. Nothing stops it below zero.
-        if (this.playing == a)
+        if (this.playing)
         {
             this.timeSince -= Time.deltaTime;
         }
