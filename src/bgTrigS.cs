@@ -12,27 +12,27 @@ public class bgTrigS : MonoBehaviour
 		playing = false;
 		// The controller's playing flag is polled twice a second, so touch can lag the start of
 		// play by up to 0.5 s.
-		InvokeRepeating ("almost", 0, 0.5f);
+		InvokeRepeating ("readPlaying", 0, 0.5f);
 	}
 
 
-	void almost ()
+	void readPlaying ()
 	{
 		playing = controller.GetComponent<controllerS> ().playing;
 	}
 	
-	void OnTriggerEnter (Collider aa)
+	void OnTriggerEnter (Collider other)
 	{
 		// Contact with tankSwitcher counts only while playing.
-		if (aa.gameObject.name == "tankSwitcher" && playing) {
+		if (other.gameObject.name == "tankSwitcher" && playing) {
 			touch = true;
 		}
 		
 	}
 	
-	void OnTriggerExit (Collider bb)
+	void OnTriggerExit (Collider other)
 	{
-		if (bb.gameObject.name == "tankSwitcher" && playing) {
+		if (other.gameObject.name == "tankSwitcher" && playing) {
 			touch = false;
 		}
 	}

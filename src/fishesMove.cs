@@ -185,15 +185,15 @@ public class fishesMove : MonoBehaviour
 
     }
     
-    void OnTriggerStay (Collider aa)
+    void OnTriggerStay (Collider other)
     {
-        if (aa.gameObject.name == "strive") {
+        if (other.gameObject.name == "strive") {
             inDmesh = true;
         }
 
         // The fish is held out of the tank only on fishSurrender while also inside strive;
         // kinematic keeps physics from moving it.
-        if (aa.gameObject.name == "fishSurrender" && inDmesh) {
+        if (other.gameObject.name == "fishSurrender" && inDmesh) {
             outOfTank = true;
             rigidbody.isKinematic = true;
         }
@@ -202,12 +202,12 @@ public class fishesMove : MonoBehaviour
     }
     
     
-    void OnTriggerExit (Collider bb)
+    void OnTriggerExit (Collider other)
     {
-        if (bb.gameObject.name == "strive") {
+        if (other.gameObject.name == "strive") {
             inDmesh = false;
         }
-        if (bb.gameObject.name == "fishSurrender") {
+        if (other.gameObject.name == "fishSurrender") {
 
             // Leaving fishSurrender hands the fish back to physics.
             outOfTank = false;

@@ -65,8 +65,8 @@ public class sharkS : MonoBehaviour
             fishes[i].SendMessage("bounce");
         }
         Vector3 explosionPos = myT.position;
-        Collider[] ridges = Physics.OverlapSphere(explosionPos, radius);
-        foreach (Collider hitCollider in ridges)
+        Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
+        foreach (Collider hitCollider in colliders)
         {
             Rigidbody rb = hitCollider.rigidbody;
             if (rb != null)
@@ -107,18 +107,18 @@ public class sharkS : MonoBehaviour
         }
         if (this.sharkSwim)
         {
-            Quaternion temp = Quaternion.Euler(Vector3.up * 180);
-            Quaternion rot = Quaternion.Euler(Vector3.up * 0);
+            Quaternion rotL = Quaternion.Euler(Vector3.up * 180);
+            Quaternion rotR = Quaternion.Euler(Vector3.up * 0);
             Quaternion rotU = Quaternion.Euler(Vector3.up * -90);
             // More than one turn flag can be set at once. The Slerps then apply in sequence within
             // the frame, so the later one pulls harder.
             if (this.turnL)
             {
-                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, temp, 5 * Time.deltaTime);
+                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rotL, 5 * Time.deltaTime);
             }
             if (this.turnR)
             {
-                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rot, 5 * Time.deltaTime);
+                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rotR, 5 * Time.deltaTime);
             }
             if (this.turnU)
             {
@@ -137,21 +137,21 @@ public class sharkS : MonoBehaviour
             // the incre steering is skipped.
             if (this.food)
             {
-                Quaternion rott = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
-                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rott, 9 * Time.deltaTime);
+                Quaternion lookRot = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
+                this.myT.rotation = Quaternion.Slerp(this.myT.rotation, lookRot, 9 * Time.deltaTime);
             }
             if (!this.food)
             {
                 if (this.incre > 500)
                 {
-                    Quaternion rott = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
+                    Quaternion lookRot = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
                     {
-                        this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rott, 5 * Time.deltaTime);
+                        this.myT.rotation = Quaternion.Slerp(this.myT.rotation, lookRot, 5 * Time.deltaTime);
                     }
                 }
                 if (this.incre < 200)
                 {
-                    this.myT.rotation = Quaternion.Slerp(this.myT.rotation, temp, 5 * Time.deltaTime);
+                    this.myT.rotation = Quaternion.Slerp(this.myT.rotation, rotL, 5 * Time.deltaTime);
                 }
             }
         }
