@@ -112,7 +112,7 @@ public class FishNet : MonoBehaviour
         }
         else
         {
-            if ((this.hit.collider.gameObject.tag) == "wall")
+            if (this.hit.collider.gameObject.tag == "wall")
             {
                 this.touch = true;
                 Debug.DrawRay(this.transform.position, this.forwardDirection * 6, Color.red);
@@ -125,7 +125,7 @@ public class FishNet : MonoBehaviour
         }
         // Moves 8 units per second, and only when more than 1 unit from the target, not blocked
         // and touched. Inside FixedUpdate, Time.deltaTime gives the fixed step.
-        if ((this.dist > 1) && (!this.touch && this.touchedAndr))
+        if (this.dist > 1 && !this.touch && this.touchedAndr)
         {
             this.transform.Translate(0, 0, 8 * Time.deltaTime);
         }
@@ -181,13 +181,11 @@ public class FishNet : MonoBehaviour
     {
         if (Time.time > 1)
         {
-            GameObject bubbleClone = (GameObject)
-                (MonoBehaviour.Instantiate(this.bubbles,
-                    this.transform.position, this.transform.rotation));
+            GameObject bubbleClone = (GameObject)Instantiate(this.bubbles, this.transform.position, this.transform.rotation);
 
             yield return new WaitForSeconds(1);
 
-            MonoBehaviour.Destroy(bubbleClone.gameObject);
+            Destroy(bubbleClone);
         }
     }
 

@@ -43,7 +43,7 @@ public class jumbling : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if((other.gameObject.tag)=="wall")
+        if(other.gameObject.tag=="wall")
         {
             test = 1;
         }
@@ -51,7 +51,7 @@ public class jumbling : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if((other.gameObject.tag)=="wall")
+        if(other.gameObject.tag=="wall")
         {
         }
     }

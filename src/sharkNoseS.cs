@@ -25,8 +25,7 @@ public class sharkNoseS : MonoBehaviour
     {
         // Both checks can run in one call, and the strive branch delays the food check by 1.25
         // seconds.
-        if (((other.gameObject.name) ==
-                "strive"))
+        if (other.gameObject.name == "strive")
         {
             this.shark.SendMessage("striveFun");
             this.fishnet.animation.Play("tear");
@@ -34,10 +33,7 @@ public class sharkNoseS : MonoBehaviour
 
             this.fishnet.animation.Play("stichedNet");
         }
-        if (((other.gameObject.tag) ==
-                "allFishes")
-            &&
-            (this.eatingInterval))
+        if (other.gameObject.tag == "allFishes" && this.eatingInterval)
         {
             // Clearing the flag blocks further eating for 0.25 + 1 = 1.25 seconds after a gulp.
             this.eatingInterval = false;

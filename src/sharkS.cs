@@ -145,9 +145,7 @@ public class sharkS : MonoBehaviour
                 if (this.incre > 500)
                 {
                     Quaternion lookRot = Quaternion.LookRotation(this.target.transform.position - this.myT.position);
-                    {
-                        this.myT.rotation = Quaternion.Slerp(this.myT.rotation, lookRot, 5 * Time.deltaTime);
-                    }
+                    this.myT.rotation = Quaternion.Slerp(this.myT.rotation, lookRot, 5 * Time.deltaTime);
                 }
                 if (this.incre < 200)
                 {
@@ -207,44 +205,38 @@ public class sharkS : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider other)
     {
-        if (((other.gameObject.name) ==
-                "wallU"))
+        if (other.gameObject.name == "wallU")
         {
             this.turnU = true;
             yield return new WaitForSeconds(1);
 
             this.turnU = false;
         }
-        if (((other.gameObject.name) ==
-                "wallL"))
+        if (other.gameObject.name == "wallL")
         {
             this.turnL = true;
             yield return new WaitForSeconds(1);
 
             this.turnL = false;
         }
-        if (((other.gameObject.name) ==
-                "betweenerFish"))
+        if (other.gameObject.name == "betweenerFish")
         {
             this.turnR = true;
             yield return new WaitForSeconds(1);
 
             this.turnR = false;
         }
-        if (((other.gameObject.name) ==
-                "wallD"))
+        if (other.gameObject.name == "wallD")
         {
             this.turnU = true;
             yield return new WaitForSeconds(1);
 
             this.turnU = false;
         }
-        if (((other.gameObject.name) ==
-                "strive"))
+        if (other.gameObject.name == "strive")
         {
         }
-        if (((other.gameObject.name) ==
-                "backNet"))
+        if (other.gameObject.name == "backNet")
         {
             // Flips the yaw between 0 and 180 so the shark turns back from the net.
             Vector3 angles = this.myT.localEulerAngles;

@@ -33,8 +33,7 @@ public class timerS : MonoBehaviour
             this.timeSince -= Time.deltaTime;
         }
         // Mathf.Round sends .5 to the even number, so 9.5 shows 10 and 8.5 shows 8.
-        this.timeSinceInt = (int)
-            Mathf.Round(this.timeSince);
+        this.timeSinceInt = (int)Mathf.Round(this.timeSince);
         this.txt2no = this.timeSinceInt.ToString();
         guiText.text = this.txt2no;
     }
